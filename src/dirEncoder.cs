@@ -57,11 +57,12 @@ namespace Mencoder_GUI
         /// Raises the remove event even when the name was not in the list, because ArrayList.Remove
         /// does nothing on a missing item and only drops the first match of a duplicate.
         /// </summary>
-        public void RemoveFile(string filename)
+        public int RemoveFile(string filename)
         {
             this.filesList.Remove(filename);
             FilesArgs e = new FilesArgs(filename);
             this.FileRemoveEvent(e);
+            return this.filesList.Count;
         }
 
         /// <summary>

@@ -1,0 +1,6 @@
+namespace Mencoder_GUI
+{
+	public class AboutBox : System.Windows.Forms.Form
+	{
+	}
+}
