@@ -402,7 +402,7 @@ namespace Mencoder_GUI{
 			this.mencoderPriority.Name = "mencoderPriority";
 			this.mencoderPriority.Size = new System.Drawing.Size(142, 21);
 			this.mencoderPriority.TabIndex = 40;
-			this.mencoderPriority.TextChanged += new System.EventHandler(this.mencoderPriority_TextChanged);
+			this.mencoderPriority.SelectedIndexChanged += new System.EventHandler(this.mencoderPriority_TextChanged);
 			// 
 			// label11
 			// 
@@ -432,7 +432,7 @@ namespace Mencoder_GUI{
 			this.profileCombo.Sorted = true;
 			this.profileCombo.TabIndex = 37;
 			this.profileCombo.Enter += new System.EventHandler(this.tab_Enter);
-			this.profileCombo.TextChanged += new System.EventHandler(this.setProfileName);
+			this.profileCombo.SelectedIndexChanged += new System.EventHandler(this.setProfileName);
 			// 
 			// label6
 			// 
