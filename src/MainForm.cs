@@ -107,6 +107,11 @@ namespace Mencoder_GUI{
 		private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
 		private Sunisoft.IrisSkin.SkinEngine skinEngine1;
 		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.ToolStripMenuItem showConsoleToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem showEncoderCommandToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
+		private System.Windows.Forms.Button detectDVD;
+		private System.Windows.Forms.Button audioExtrBtn;
 		private System.Windows.Forms.Label label17;
 		private System.Windows.Forms.GroupBox groupBox1;
 
@@ -152,6 +157,9 @@ namespace Mencoder_GUI{
 			this.settingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
 			this.closeProgramToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.showConsoleToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.showEncoderCommandToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.label9 = new System.Windows.Forms.Label();
 			this.profileNameLabel = new System.Windows.Forms.Label();
 			this.timer = new System.Windows.Forms.Timer(this.components);
@@ -183,6 +191,8 @@ namespace Mencoder_GUI{
 			this.run_encode = new System.Windows.Forms.Button();
 			this.stop_encode = new System.Windows.Forms.Button();
 			this.button1 = new System.Windows.Forms.Button();
+			this.detectDVD = new System.Windows.Forms.Button();
+			this.audioExtrBtn = new System.Windows.Forms.Button();
 			this.inputPicture = new System.Windows.Forms.PictureBox();
 			this.outputPicture = new System.Windows.Forms.PictureBox();
 			this.dirListRemove = new System.Windows.Forms.Button();
@@ -264,7 +274,9 @@ namespace Mencoder_GUI{
 			// menuStrip1
 			// 
 			this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-				this.optionsToolStripMenuItem1});
+				this.optionsToolStripMenuItem1,
+				this.optionsToolStripMenuItem,
+				this.aboutToolStripMenuItem});
 			this.menuStrip1.Location = new System.Drawing.Point(0, 0);
 			this.menuStrip1.Name = "menuStrip1";
 			this.menuStrip1.Size = new System.Drawing.Size(760, 24);
@@ -288,6 +300,10 @@ namespace Mencoder_GUI{
 			// 
 			// optionsToolStripMenuItem
 			// 
+			this.optionsToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+				this.settingsToolStripMenuItem,
+				this.showConsoleToolStripMenuItem,
+				this.showEncoderCommandToolStripMenuItem});
 			this.optionsToolStripMenuItem.Name = "optionsToolStripMenuItem";
 			this.optionsToolStripMenuItem.Size = new System.Drawing.Size(56, 20);
 			this.optionsToolStripMenuItem.Text = "Options";
@@ -296,6 +312,26 @@ namespace Mencoder_GUI{
 			// 
 			this.settingsToolStripMenuItem.Name = "settingsToolStripMenuItem";
 			this.settingsToolStripMenuItem.Size = new System.Drawing.Size(32, 19);
+			this.settingsToolStripMenuItem.Text = "Settings";
+			this.settingsToolStripMenuItem.Click += new System.EventHandler(this.settingsToolStripMenuItem1_Click);
+			// 
+			// showConsoleToolStripMenuItem
+			// 
+			this.showConsoleToolStripMenuItem.Name = "showConsoleToolStripMenuItem";
+			this.showConsoleToolStripMenuItem.Text = "Show Console";
+			this.showConsoleToolStripMenuItem.Click += new System.EventHandler(this.showConsole_Click);
+			// 
+			// showEncoderCommandToolStripMenuItem
+			// 
+			this.showEncoderCommandToolStripMenuItem.Name = "showEncoderCommandToolStripMenuItem";
+			this.showEncoderCommandToolStripMenuItem.Text = "Show Encoder Command";
+			this.showEncoderCommandToolStripMenuItem.Click += new System.EventHandler(this.showEncoderCommand_Click);
+			// 
+			// aboutToolStripMenuItem
+			// 
+			this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
+			this.aboutToolStripMenuItem.Text = "About";
+			this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
 			// 
 			// toolStripMenuItem1
 			// 
@@ -561,6 +597,8 @@ namespace Mencoder_GUI{
 			this.groupBox1.Controls.Add(this.label8);
 			this.groupBox1.Controls.Add(this.run_encode);
 			this.groupBox1.Controls.Add(this.stop_encode);
+			this.groupBox1.Controls.Add(this.detectDVD);
+			this.groupBox1.Controls.Add(this.audioExtrBtn);
 			this.groupBox1.Location = new System.Drawing.Point(13, 157);
 			this.groupBox1.Name = "groupBox1";
 			this.groupBox1.Size = new System.Drawing.Size(442, 99);
@@ -640,6 +678,24 @@ namespace Mencoder_GUI{
 			this.stop_encode.Text = " Stop Encoder";
 			this.stop_encode.UseVisualStyleBackColor = true;
 			this.stop_encode.Click += new System.EventHandler(this.stop_encode_Click);
+			// 
+			// detectDVD
+			// 
+			this.detectDVD.Location = new System.Drawing.Point(223, 68);
+			this.detectDVD.Name = "detectDVD";
+			this.detectDVD.Size = new System.Drawing.Size(90, 23);
+			this.detectDVD.Text = "Detect DVD";
+			this.detectDVD.UseVisualStyleBackColor = true;
+			this.detectDVD.Click += new System.EventHandler(this.detectDVD_Click);
+			// 
+			// audioExtrBtn
+			// 
+			this.audioExtrBtn.Location = new System.Drawing.Point(330, 68);
+			this.audioExtrBtn.Name = "audioExtrBtn";
+			this.audioExtrBtn.Size = new System.Drawing.Size(90, 23);
+			this.audioExtrBtn.Text = "Extract Audio";
+			this.audioExtrBtn.UseVisualStyleBackColor = true;
+			this.audioExtrBtn.Click += new System.EventHandler(this.audioExtrBtn_Click);
 			// 
 			// button1
 			// 

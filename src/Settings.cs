@@ -64,7 +64,7 @@ namespace Mencoder_GUI
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {                
                 mencoder_textbox.Text = openFileDialog1.FileName;
-                config.write_mplayer_path(openFileDialog1.FileName);
+                config.write_mencoder_path(openFileDialog1.FileName);
             }
         }
 

@@ -153,7 +153,8 @@ namespace Mencoder_GUI.Tests
 
 		/// <summary>
 		/// Shows the main window in the given mode; while it is open, each message box is answered
-		/// with its first button (OK, or Yes) and its text kept in Messages.
+		/// with its first button (OK, or Yes) and its text kept in Messages, and a file dialog is
+		/// answered with Open.
 		/// </summary>
 		public static MainForm Start(string mode)
 		{
@@ -165,6 +166,9 @@ namespace Mencoder_GUI.Tests
 			{
 				foreach(Form f in new ArrayList(Application.OpenForms))
 				{
+					foreach(Control c in f.Controls)
+						if(f.GetType().Name == "DialogForm" && c.Text == "Open")
+							((Button)c).PerformClick();
 					FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
 					if(text == null)
 						continue;
@@ -182,7 +186,12 @@ namespace Mencoder_GUI.Tests
 
 		public static CEncode Encoder(MainForm form)
 		{
-			return (CEncode)typeof(MainForm).GetField("encoder", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+			return (CEncode)Field(form, "encoder");
+		}
+
+		public static object Field(object target, string name)
+		{
+			return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
 		}
 
 		public static object Call(object target, string method, params object[] arguments)
