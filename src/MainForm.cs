@@ -1831,6 +1831,7 @@ namespace Mencoder_GUI{
             if (this.notifyIcon == null)
             {
                 this.notifyIcon = new System.Windows.Forms.NotifyIcon();
+                this.components.Add(this.notifyIcon);
                 System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
                 this.notifyIcon.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
                 this.notifyIcon.ContextMenuStrip = this.popupMenu;

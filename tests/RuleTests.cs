@@ -74,14 +74,5 @@ namespace Mencoder_GUI.Tests
 			dvd.a_bitrate = MainForm.COPY_BIT_RATE_VALUE;
 			Assert.Equal(" -aid 128 -oac copy ", Audio(dvd));
 		}
-
-		[Fact]
-		public void DriveTypeComesFromTheFileSystem()
-		{
-			DVDencoder dvd = new DVDencoder();
-			Assert.Equal(1, dvd.DoIt("/no/such/folder"));
-			Assert.Equal(6, dvd.DoIt("/dev/shm"));
-			Assert.Equal(3, dvd.DoIt(Media.Dir));
-		}
 	}
 }

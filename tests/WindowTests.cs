@@ -133,6 +133,41 @@ namespace Mencoder_GUI.Tests
 		}
 
 		[Fact]
+		public void MinimizeGoesToTheTrayAndItsMenuRestoresAndExits()
+		{
+			using(MainForm form = Media.Start("encode_file"))
+			{
+				form.WindowState = FormWindowState.Minimized;
+				Media.Pump(() => !form.Visible);
+				NotifyIcon tray = (NotifyIcon)Media.Field(form, "notifyIcon");
+				Assert.False(form.Visible);
+				Assert.True(tray.Visible);
+				using(MemoryStream own = new MemoryStream(), shown = new MemoryStream())
+				{
+					form.Icon.Save(own);
+					tray.Icon.Save(shown);
+					Assert.Equal(own.ToArray(), shown.ToArray());
+				}
+				ContextMenuStrip menu = (ContextMenuStrip)Media.Field(form, "popupMenu");
+				Assert.Same(menu, tray.ContextMenuStrip);
+				// Mono 6.8 keeps Visible false after the Restore item, though X shows the window.
+				menu.Items[0].PerformClick();
+				Func<bool> onScreen = () => Media.Run("xwininfo", "-id " + form.Handle).Contains("IsViewable");
+				Media.Pump(() => !tray.Visible && onScreen());
+				Assert.True(onScreen());
+				Assert.Equal(FormWindowState.Normal, form.WindowState);
+				Assert.False(tray.Visible);
+				// Exit disposes the icon with the form; Mono's finalizer of a live icon fails at exit.
+				bool iconDisposed = false;
+				tray.Disposed += delegate { iconDisposed = true; };
+				menu.Items[1].PerformClick();
+				Media.Pump(() => form.IsDisposed);
+				Assert.True(form.IsDisposed);
+				Assert.True(iconDisposed);
+			}
+		}
+
+		[Fact]
 		public void ExtractAudioDumpsTheChaptersSound()
 		{
 			string dump = Path.Combine(Environment.CurrentDirectory, "stream.dump");
