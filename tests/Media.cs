@@ -130,14 +130,6 @@ namespace Mencoder_GUI.Tests
 			}
 		}
 
-		/// <summary>Polls the running encoder as MainForm's timer does until MEncoder has ended.</summary>
-		public static void Finish(CEncode encoder)
-		{
-			DateTime end = DateTime.Now.AddMinutes(5);
-			while((encoder.read_process_output() != 100 || encoder.is_mencoderRunning()) && DateTime.Now < end)
-				Thread.Sleep(100);
-		}
-
 		public static readonly List<string> Messages = new List<string>();
 
 		/// <summary>Runs the window's events until done() holds.</summary>
