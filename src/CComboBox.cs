@@ -8,8 +8,8 @@ namespace Mencoder_GUI
 			if(this.Text != "")
 				return this.Text;
 			
-			// With empty text and no selection this throws, since SelectedItem is null.
-			return this.SelectedItem.ToString();
+			// With empty text and no selection there is no value, and an empty string is returned.
+			return System.Convert.ToString(this.SelectedItem);
 			
 		}
 	}

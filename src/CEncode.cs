@@ -246,7 +246,10 @@ namespace Mencoder_GUI
 				run.StartInfo.RedirectStandardInput = true;
 
 				run.Start();
+				run.BeginErrorReadLine();
 				result = run.StandardOutput.ReadToEnd();
+				run.WaitForExit();
+				run.Close();
 
 				return result;
 			}
@@ -539,6 +542,7 @@ namespace Mencoder_GUI
 			Process myprocess = new Process();
 			myprocess.StartInfo = psi;
 			myprocess.Start();
+			myprocess.BeginOutputReadLine();
 		}
 		
 		/// <summary>

@@ -244,8 +244,7 @@ namespace Mencoder_GUI
                 string XpathQuery = "//configuration//profiles//profile";
                 nodeSet = myDoc.SelectNodes(XpathQuery);
                 // Clears the previous list first so a reload does not append to stale entries; the
-                // array holds at most PROFILES_COUNT entries, and a file with more profiles than
-                // that will overflow it.
+                // array starts with PROFILES_COUNT entries and grows by as many when it is full.
                 this.initProfiles();
                 //Loop through nodes
                 for (i = 0; i < nodeSet.Count; i++)
@@ -260,6 +259,8 @@ namespace Mencoder_GUI
                         // A profile without an id attribute makes Attributes["id"] null and throws
                         // here.
                         dropvalue.Text = nodeSet[i].Attributes["id"].Value;
+                        if (j == this.profiles.Length)
+                            Array.Resize(ref this.profiles, j + PROFILES_COUNT);
                         this.profiles[j] = dropvalue;
                         this.profiles_count++;
                         j++;
@@ -307,6 +308,7 @@ namespace Mencoder_GUI
                 }
                 catch (IOException e)
                 {
+                    return false;
                 }
             }
             return true;
@@ -340,6 +342,7 @@ namespace Mencoder_GUI
                 }
                 catch (IOException e)
                 {
+                    return false;
                 }
 
             }
@@ -385,14 +388,19 @@ namespace Mencoder_GUI
                         //If it does not exist create it
                         XpathQuery = "//configuration//profiles//profile[@id=" + this.xpath_literal(profileName) + "]";
                         nodeSet = myDoc.SelectNodes(XpathQuery);
-                        // A new profile is appended only when a profiles element exists; the
-                        // document is then saved and reloaded before the video and audio lookups
-                        // below search it again.
+                        // A new profile is appended to the profiles element, which is made first
+                        // when the file has none; the document is then saved and reloaded before the
+                        // video and audio lookups below search it again.
                         if (nodeSet.Count == 0)
                         {
                            //Create the profile
                             XpathQuery = "//configuration//profiles";
                             nodeSet = myDoc.SelectNodes(XpathQuery);
+                            if (nodeSet.Count == 0)
+                            {
+                                myDoc.DocumentElement.AppendChild(myDoc.CreateElement("profiles"));
+                                nodeSet = myDoc.SelectNodes(XpathQuery);
+                            }
 
                             if (nodeSet.Count > 0)
                             {
@@ -408,9 +416,7 @@ namespace Mencoder_GUI
                         //Change video options in the profile
                         XpathQuery = "//configuration//profiles//profile[@id=" + this.xpath_literal(profileName) + "]//video";
                         nodeSet = myDoc.SelectNodes(XpathQuery);
-                        // With zero or several video nodes a new one is appended, and nodeSet[0]
-                        // throws if the profile could not be created for want of a profiles
-                        // element.
+                        // With zero or several video nodes a new one is appended to the profile.
                         if (nodeSet.Count == 1)
                         {
                             nodeSet[0].InnerText = profileVideoOpts;
@@ -452,6 +458,7 @@ namespace Mencoder_GUI
                 }
                 catch (IOException e)
                 {
+                    return false;
                 }
 
 
@@ -463,7 +470,7 @@ namespace Mencoder_GUI
 
         /// <summary>
         /// Removes only the first profile with that id, and saves even when nothing matched; the
-        /// return value is false on every path, so it carries no result.
+        /// return value is true once the file is saved, and false when it could not be.
         /// </summary>
         public bool delete_xml_profile(string profileName)
         {
@@ -489,6 +496,7 @@ namespace Mencoder_GUI
                         }
                     }
                     myDoc.Save(this.config_filename);
+                    return true;
                 }
                 catch
                 { 

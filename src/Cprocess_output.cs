@@ -49,7 +49,8 @@ namespace Mencoder_GUI
 				string readline;
 				while((readline = activeProcess.StandardError.ReadLine()) != null) 
 				{
-					stdErr = stdErr + readline + "\n";
+					lock(this)
+						stdErr = stdErr + readline + "\n";
 				}
 			}
 		}
@@ -63,16 +64,19 @@ namespace Mencoder_GUI
 				{	
 					// Status lines replace the buffer instead of appending, once the poller has
 					// read it, so it holds only the latest progress line; earlier lines
-					// accumulate.
+					// accumulate. The lock keeps a line from landing between the poller's copy
+					// and its reset.
 					if(Regex.IsMatch(readline, @"pos:\s*\S+", RegexOptions.IgnoreCase))
 					{
 						static_end=true;
 						if(static_was_read==true)
-							stdOut = readline +"\n";						
+							lock(this)
+								stdOut = readline +"\n";						
 					}
 					else
 					{
-						stdOut = stdOut + readline + "\n";
+						lock(this)
+							stdOut = stdOut + readline + "\n";
 					}
 
 				}
@@ -85,14 +89,17 @@ namespace Mencoder_GUI
 			{ 
 				// Returns nothing until the first status line appears, keeping header output
 				// buffered until then.
-				string stdOut_temp = stdOut;
-				if(static_end)
+				lock(this)
 				{
-					static_was_read=true;
-					stdOut="";
-					return stdOut_temp;
+					string stdOut_temp = stdOut;
+					if(static_end)
+					{
+						static_was_read=true;
+						stdOut="";
+						return stdOut_temp;
+					}
+					return "";
 				}
-				return "";
 			}
 		}
 
@@ -100,10 +107,13 @@ namespace Mencoder_GUI
 		{
 			get
 			{ 
-				string stdErr_temp = stdErr;
-				if(static_end)
-					stdErr="";
-				return stdErr_temp;
+				lock(this)
+				{
+					string stdErr_temp = stdErr;
+					if(static_end)
+						stdErr="";
+					return stdErr_temp;
+				}
 			}
 		}
 		

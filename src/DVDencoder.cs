@@ -204,15 +204,15 @@ namespace Mencoder_GUI
 		protected override string get_encode_dvd_args(int pass)
 		{
 			string arguments = getDVDCommonArguments();			
-			// Takes the last part of the input path; a path ending in a separator gives ".avi",
-			// not an empty string, so the random name below is only used when that result is
-			// empty.
-			output_filename = System.IO.Path.GetFileName(input_path) + ".avi";		
+			// Takes the last part of the input path; a path ending in a separator has none, and
+			// then a random name is used.
+			output_filename = System.IO.Path.GetFileName(input_path);		
 			
 			if (output_filename == "") 
 			{
 				output_filename = System.IO.Path.GetRandomFileName();			
 			}
+			output_filename += ".avi";
 
 			
 			// A new passlog name is drawn only on pass 1, so later passes reuse the first pass's

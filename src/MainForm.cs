@@ -1235,7 +1235,7 @@ namespace Mencoder_GUI{
 				}else if(this.encoder.current_pass==max_passes){
 					encoder.remove_passlog_file();
 					activate_deactivate_controls(true);
-					finishActions("Encoding Finished Sucessfully!");
+					finishActions(encoder.get_mencoder_return_code() == 0 ? "Encoding Finished Sucessfully!" : "Encoding Finished!");
 				}
 			}else if(encoding_type==ENCODE_DIR){
 				if(this.passes.Value==2 && this.encoder.current_pass==1){
@@ -1257,7 +1257,11 @@ namespace Mencoder_GUI{
 					try{
 						string file = enumer.Current.ToString();
 						int result = ((dirEncoder)encoder).RemoveFile(file);
-						this.processDirectoryItem(file);
+						string error = this.processDirectoryItem(file);
+						if(error != ""){
+							activate_deactivate_controls(true);
+							finishActions(error);
+						}
 					}catch{
 						activate_deactivate_controls(true);
 						finishActions("Encoding Finished!");
@@ -1621,14 +1625,14 @@ namespace Mencoder_GUI{
 		//encodeing button pressed action
 		private void run_encode_Click(object sender, System.EventArgs e){
 			string result = "";
-			// In directory mode the first queued file becomes the input and leaves the queue
-			// before it is encoded. With an empty queue the exception is ignored and the input box
+			string file = null;
+			// In directory mode the first queued file becomes the input, and leaves the queue when
+			// its encoding starts. With an empty queue the exception is ignored and the input box
 			// keeps its text.
 			if(this.encoding_type==1){
 				try{
-					string file = this.filesList.Items[0].ToString();
+					file = this.filesList.Items[0].ToString();
 					this.inputTextbox.Text = file;
-					((dirEncoder)encoder).RemoveFile(file);
 				}catch{}
 			}
 			
@@ -1637,10 +1641,18 @@ namespace Mencoder_GUI{
 			this.read_configuration(profileName);
 			setEncoderParams();
             
-            // An output folder that does not exist is created. An empty path is skipped.
+            // An output folder that does not exist is created. An empty path is skipped, and a
+            // folder that cannot be made is reported with the other errors.
             if (this.outputTextbox.Text != "" && !Directory.Exists(this.outputTextbox.Text))
             {
-                Directory.CreateDirectory(this.outputTextbox.Text);
+                try
+                {
+                    Directory.CreateDirectory(this.outputTextbox.Text);
+                }
+                catch (SystemException se)
+                {
+                    result = se.Message + "\n\n";
+                }
             }
 
 			// Errors from the inputs and from the program check are joined into one message.
@@ -1651,6 +1663,8 @@ namespace Mencoder_GUI{
 				result = result + "\nSome of mandatory programs was NOT found!";
 			}
 			if(result==""){
+				if(file != null)
+					((dirEncoder)encoder).RemoveFile(file);
 				this.run_encoder();
 				this.run_encode.Enabled = false;
 			}else{
@@ -1665,6 +1679,8 @@ namespace Mencoder_GUI{
 			encoder.stop_mencoder();
 			activate_deactivate_controls(true);
 			encoder.remove_passlog_file();
+			// The timer is already off, so finishActions leaves the pass; the next run starts at 1.
+			this.current_pass.Value = 1;
 			finishActions("Encoding Finished!");
 		}
 		
@@ -1876,7 +1892,7 @@ namespace Mencoder_GUI{
 
         private void button1_Click(object sender, EventArgs e)
         {
-            if (this.filesList.SelectedItems.Count == 0)
+            if (this.filesList.SelectedItems.Count == 0 && this.encoding_type == ENCODE_DIR)
             {
                 this.inputFileDialog.Multiselect = true;
                 if (this.inputFileDialog.ShowDialog(this) == DialogResult.OK)

@@ -26,6 +26,11 @@ namespace Mencoder_GUI.Tests
 			string output = Media.Folder("file");
 			using(MainForm form = Media.Start("encode_file"))
 			{
+				// An output folder that cannot be made is an error message, and nothing runs.
+				Encode(form, Media.Avi, Path.Combine(Media.Avi, "out"));
+				Assert.Single(Media.Messages);
+				Assert.Equal("", Media.Encoder(form).encoder_command);
+				Media.Messages.Clear();
 				Find<NumericUpDown>(form, "passes").Value = 2;
 				Encode(form, Media.Avi, output);
 				Assert.Equal(new[] { "Encoding Finished Sucessfully!" }, Media.Messages);
@@ -60,11 +65,15 @@ namespace Mencoder_GUI.Tests
 			string output = Media.Folder("queue");
 			string second = Path.Combine(Media.Folder("input2"), "other.avi");
 			File.Copy(Media.Avi, second, true);
-			using(MainForm form = Media.Start("encode_dir"))
+			using(MainForm form = Media.Start("encode_file"))
 			{
+				// Add Items chooses files for the queue only in directory mode.
+				((OpenFileDialog)Media.Field(form, "inputFileDialog")).FileName = second;
+				Find<Button>(form, "button1").PerformClick();
+				StartTests.Find<RadioButton>(form, "encode_dir").Checked = true;
 				dirEncoder queue = (dirEncoder)Media.Encoder(form);
 				queue.pushFile(Media.Avi);
-				queue.pushFile(second);
+				Find<Button>(form, "button1").PerformClick();
 				queue.pushFile("dropped.avi");
 				ListBox files = Find<ListBox>(form, "filesList");
 				files.SetSelected(2, true);
