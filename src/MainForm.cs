@@ -1251,7 +1251,7 @@ namespace Mencoder_GUI{
 					// Queue step. RemoveFile raises OnFileRemove, which drops the entry from
 					// filesList. When the list is empty, Current throws and the catch ends the
 					// queue. Any other exception while starting the next file ends it the same
-					// way.
+					// way, and a file that fails the check ends it with the check's message.
 					System.Collections.IEnumerator enumer = this.filesList.Items.GetEnumerator();
 					enumer.MoveNext();
 					try{
