@@ -70,7 +70,7 @@ namespace Mencoder_GUI.Tests
 				// Add Items chooses files for the queue only in directory mode.
 				((OpenFileDialog)Media.Field(form, "inputFileDialog")).FileName = second;
 				Find<Button>(form, "button1").PerformClick();
-				StartTests.Find<RadioButton>(form, "encode_dir").Checked = true;
+				Find<RadioButton>(form, "encode_dir").Checked = true;
 				dirEncoder queue = (dirEncoder)Media.Encoder(form);
 				queue.pushFile(Media.Avi);
 				Find<Button>(form, "button1").PerformClick();
