@@ -51,7 +51,7 @@ namespace Mencoder_GUI{
 		private System.Windows.Forms.ToolStripMenuItem closeProgramToolStripMenuItem;
 		private System.Windows.Forms.Label label9;
 		private System.Windows.Forms.Label profileNameLabel;
-		private System.Windows.Forms.ToolStripMenuItem optionsToolStripMenuItem1;
+		private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem closeToolStripMenuItem;
 		private System.Windows.Forms.Timer timer;
 		private System.Windows.Forms.TabPage tabPage2;
@@ -106,7 +106,7 @@ namespace Mencoder_GUI{
 		private System.Windows.Forms.ToolStripMenuItem restoreToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem exitToolStripMenuItem;
 		private Sunisoft.IrisSkin.SkinEngine skinEngine1;
-		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.Button dirListAdd;
 		private System.Windows.Forms.ToolStripMenuItem showConsoleToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem showEncoderCommandToolStripMenuItem;
 		private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
@@ -151,7 +151,7 @@ namespace Mencoder_GUI{
 			this.passlogSaveDialog = new System.Windows.Forms.SaveFileDialog();
 			this.encode_dir = new System.Windows.Forms.RadioButton();
 			this.menuStrip1 = new System.Windows.Forms.MenuStrip();
-			this.optionsToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+			this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.closeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.optionsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.settingsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -190,7 +190,7 @@ namespace Mencoder_GUI{
 			this.label8 = new System.Windows.Forms.Label();
 			this.run_encode = new System.Windows.Forms.Button();
 			this.stop_encode = new System.Windows.Forms.Button();
-			this.button1 = new System.Windows.Forms.Button();
+			this.dirListAdd = new System.Windows.Forms.Button();
 			this.detectDVD = new System.Windows.Forms.Button();
 			this.audioExtrBtn = new System.Windows.Forms.Button();
 			this.inputPicture = new System.Windows.Forms.PictureBox();
@@ -274,7 +274,7 @@ namespace Mencoder_GUI{
 			// menuStrip1
 			// 
 			this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-				this.optionsToolStripMenuItem1,
+				this.fileToolStripMenuItem,
 				this.optionsToolStripMenuItem,
 				this.aboutToolStripMenuItem});
 			this.menuStrip1.Location = new System.Drawing.Point(0, 0);
@@ -283,13 +283,13 @@ namespace Mencoder_GUI{
 			this.menuStrip1.TabIndex = 38;
 			this.menuStrip1.Text = "menuStrip1";
 			// 
-			// optionsToolStripMenuItem1
+			// fileToolStripMenuItem
 			// 
-			this.optionsToolStripMenuItem1.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+			this.fileToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
 				this.closeToolStripMenuItem});
-			this.optionsToolStripMenuItem1.Name = "optionsToolStripMenuItem1";
-			this.optionsToolStripMenuItem1.Size = new System.Drawing.Size(35, 20);
-			this.optionsToolStripMenuItem1.Text = "File";
+			this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
+			this.fileToolStripMenuItem.Size = new System.Drawing.Size(35, 20);
+			this.fileToolStripMenuItem.Text = "File";
 			// 
 			// closeToolStripMenuItem
 			// 
@@ -313,7 +313,7 @@ namespace Mencoder_GUI{
 			this.settingsToolStripMenuItem.Name = "settingsToolStripMenuItem";
 			this.settingsToolStripMenuItem.Size = new System.Drawing.Size(32, 19);
 			this.settingsToolStripMenuItem.Text = "Settings";
-			this.settingsToolStripMenuItem.Click += new System.EventHandler(this.settingsToolStripMenuItem1_Click);
+			this.settingsToolStripMenuItem.Click += new System.EventHandler(this.settingsToolStripMenuItem_Click);
 			// 
 			// showConsoleToolStripMenuItem
 			// 
@@ -364,7 +364,7 @@ namespace Mencoder_GUI{
 			// timer
 			// 
 			this.timer.Interval = 200;
-			this.timer.Tick += new System.EventHandler(this.timer1_Tick);
+			this.timer.Tick += new System.EventHandler(this.timer_Tick);
 			// 
 			// tabPage2
 			// 
@@ -438,7 +438,7 @@ namespace Mencoder_GUI{
 			this.mencoderPriority.Name = "mencoderPriority";
 			this.mencoderPriority.Size = new System.Drawing.Size(142, 21);
 			this.mencoderPriority.TabIndex = 40;
-			this.mencoderPriority.SelectedIndexChanged += new System.EventHandler(this.mencoderPriority_TextChanged);
+			this.mencoderPriority.SelectedIndexChanged += new System.EventHandler(this.mencoderPriority_SelectedIndexChanged);
 			// 
 			// label11
 			// 
@@ -558,7 +558,7 @@ namespace Mencoder_GUI{
 			// tabPage1
 			// 
 			this.tabPage1.Controls.Add(this.groupBox1);
-			this.tabPage1.Controls.Add(this.button1);
+			this.tabPage1.Controls.Add(this.dirListAdd);
 			this.tabPage1.Controls.Add(this.inputPicture);
 			this.tabPage1.Controls.Add(this.outputPicture);
 			this.tabPage1.Controls.Add(this.dirListRemove);
@@ -697,15 +697,15 @@ namespace Mencoder_GUI{
 			this.audioExtrBtn.UseVisualStyleBackColor = true;
 			this.audioExtrBtn.Click += new System.EventHandler(this.audioExtrBtn_Click);
 			// 
-			// button1
+			// dirListAdd
 			// 
-			this.button1.Location = new System.Drawing.Point(465, 233);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(102, 23);
-			this.button1.TabIndex = 38;
-			this.button1.Text = "Add Items";
-			this.button1.UseVisualStyleBackColor = true;
-			this.button1.Click += new System.EventHandler(this.button1_Click);
+			this.dirListAdd.Location = new System.Drawing.Point(465, 233);
+			this.dirListAdd.Name = "dirListAdd";
+			this.dirListAdd.Size = new System.Drawing.Size(102, 23);
+			this.dirListAdd.TabIndex = 38;
+			this.dirListAdd.Text = "Add Items";
+			this.dirListAdd.UseVisualStyleBackColor = true;
+			this.dirListAdd.Click += new System.EventHandler(this.dirListAdd_Click);
 			// 
 			// inputPicture
 			// 
@@ -990,7 +990,7 @@ namespace Mencoder_GUI{
 			this.Name = "MainForm";
 			this.Text = "DVD Movie Rip and Burn";
 			this.TopMost = true;
-			this.Load += new System.EventHandler(this.Form1_Load);
+			this.Load += new System.EventHandler(this.MainForm_Load);
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
 			this.Resize += new System.EventHandler(this.MainForm_Resize);
 			this.menuStrip1.ResumeLayout(false);
@@ -1014,7 +1014,7 @@ namespace Mencoder_GUI{
 		#endregion
 
 		#region loader
-		private void Form1_Load(object sender, System.EventArgs e){
+		private void MainForm_Load(object sender, System.EventArgs e){
 			console = new ConsoleForm();
 			console.OnFormClose += new ConsoleForm.FormCloseEventHandler(closeConsoleForm);
 			command_window = new ConsoleForm();
@@ -1038,7 +1038,7 @@ namespace Mencoder_GUI{
 			setTooltips();
 			this.stop_encode.Enabled = false;
 			confirmed = false;
-			selectDefaultDropdownIterms();
+			selectDefaultDropdownItems();
 		}
 
 		#region building controls
@@ -1061,12 +1061,12 @@ namespace Mencoder_GUI{
             mencoderPriority.Items.Add(new Ccombo("BelowNormal", PRIORITY_BELOW_NORMAL));
             mencoderPriority.Items.Add(new Ccombo("Normal", PRIORITY_NORMAL));
             mencoderPriority.Items.Add(new Ccombo("AboveNormal", PRIORITY_ABOVE_NORMAL));
-            // This runs before any encoder exists, so mencoderPriority_TextChanged must tolerate a
-            // null encoder.
+            // This runs before any encoder exists, so mencoderPriority_SelectedIndexChanged must
+            // tolerate a null encoder.
             mencoderPriority.Text = "Normal";
 		}
 
-		private void selectDefaultDropdownIterms(){
+		private void selectDefaultDropdownItems(){
 			int index = audioCombo.FindStringExact("160");
 			audioCombo.SelectedIndex = index;
 			index = videoCombo.FindString("1200");
@@ -1556,7 +1556,7 @@ namespace Mencoder_GUI{
 
 		//handles the progress bar timer in the encoder machine gui
 
-		private void timer1_Tick(object sender, System.EventArgs e){
+		private void timer_Tick(object sender, System.EventArgs e){
 			int progress = 0;
 			try{
 				progress = encoder.read_process_output();
@@ -1731,7 +1731,7 @@ namespace Mencoder_GUI{
             Form.ActiveForm.Close();
         }
 
-		private void settingsToolStripMenuItem1_Click(object sender, System.EventArgs e)
+		private void settingsToolStripMenuItem_Click(object sender, System.EventArgs e)
 		{
 			if(!this.settings.Visible){
 				this.settings.Visible = true;
@@ -1753,7 +1753,7 @@ namespace Mencoder_GUI{
 			this.profileCombo.Text = this.profileName;
 		}
 
-        private void mencoderPriority_TextChanged(object sender, System.EventArgs e)
+        private void mencoderPriority_SelectedIndexChanged(object sender, System.EventArgs e)
         {
 			if (this.encoder != null){
 				// A list pick is used when there is one. Otherwise the text is mapped by name, and
@@ -1851,7 +1851,7 @@ namespace Mencoder_GUI{
                 System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
                 this.notifyIcon.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
                 this.notifyIcon.ContextMenuStrip = this.popupMenu;
-                this.notifyIcon.DoubleClick += new EventHandler(notifyIcon1_MouseDoubleClick);
+                this.notifyIcon.DoubleClick += new EventHandler(notifyIcon_DoubleClick);
             }
             if (WindowState == FormWindowState.Minimized)
             {
@@ -1867,7 +1867,7 @@ namespace Mencoder_GUI{
             }
         }
 
-        private void notifyIcon1_MouseDoubleClick(object sender, EventArgs e)
+        private void notifyIcon_DoubleClick(object sender, EventArgs e)
         {
             this.Show();
             this.WindowState = FormWindowState.Normal;
@@ -1890,7 +1890,7 @@ namespace Mencoder_GUI{
 
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void dirListAdd_Click(object sender, EventArgs e)
         {
             if (this.filesList.SelectedItems.Count == 0 && this.encoding_type == ENCODE_DIR)
             {

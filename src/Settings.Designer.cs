@@ -182,7 +182,7 @@ namespace Mencoder_GUI
             this.Name = "Settings";
             this.ShowInTaskbar = false;
             this.Text = "Settings";
-            this.Shown += new System.EventHandler(this.Settings_Activated);
+            this.Shown += new System.EventHandler(this.Settings_Shown);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Settings_FormClosing);
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -131,10 +131,10 @@ namespace Mencoder_GUI
         }
 
         /// <summary>
-        /// This handler is wired to Shown, which fires only the first time the form is displayed,
-        /// so later reopenings do not reload.
+        /// Shown fires only the first time the form is displayed, so later reopenings do not
+        /// reload.
         /// </summary>
-        private void Settings_Activated(object sender, EventArgs e)
+        private void Settings_Shown(object sender, EventArgs e)
         {
             reload_settings();
         }

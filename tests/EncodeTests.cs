@@ -69,11 +69,11 @@ namespace Mencoder_GUI.Tests
 			{
 				// Add Items chooses files for the queue only in directory mode.
 				((OpenFileDialog)Media.Field(form, "inputFileDialog")).FileName = second;
-				Find<Button>(form, "button1").PerformClick();
+				Find<Button>(form, "dirListAdd").PerformClick();
 				Find<RadioButton>(form, "encode_dir").Checked = true;
 				dirEncoder queue = (dirEncoder)Media.Encoder(form);
 				queue.pushFile(Media.Avi);
-				Find<Button>(form, "button1").PerformClick();
+				Find<Button>(form, "dirListAdd").PerformClick();
 				queue.pushFile("dropped.avi");
 				ListBox files = Find<ListBox>(form, "filesList");
 				files.SetSelected(2, true);
