@@ -121,7 +121,7 @@ namespace Mencoder_GUI
 			console=logger;
 		}
 
-		public void getParams()
+		public void logParams()
 		{
 			write_logger("Audio bitrate:"+a_bitrate+"\n");
 			write_logger("Video bitrate:"+v_bitrate+"\n");
@@ -524,7 +524,7 @@ namespace Mencoder_GUI
 			process_out.setProcessPriority(priority);
 		}
 		
-		public void getDumpAudioCommand()
+		public void runDumpAudioCommand()
 		{
 			string cmd_args;
 			if(encoding_type == ENCODE_DVD)

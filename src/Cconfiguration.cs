@@ -11,7 +11,7 @@ namespace Mencoder_GUI
     {
         private String config_filename;
         public delegate void ConfiguratonChangedEventHandler(Object sender);
-        private ConfiguratonChangedEventHandler f;
+        private ConfiguratonChangedEventHandler config_changed;
        
         public string mencoder_path;
         public string mplayer_path;
@@ -28,14 +28,14 @@ namespace Mencoder_GUI
             {
                 lock (this)
                 {
-                    this.f += value;
+                    this.config_changed += value;
                 }
             }
             remove
             {
                 lock (this)
                 {
-                    this.f -= value;
+                    this.config_changed -= value;
                 }
             }
         }
@@ -64,9 +64,9 @@ namespace Mencoder_GUI
         }
         protected void ConfigChangedEvent(Object sender)
         {
-            if (f != null)
+            if (config_changed != null)
             {
-                f(sender);
+                config_changed(sender);
             }
         }
         public void setLogger(ConsoleForm logger)
@@ -553,9 +553,9 @@ namespace Mencoder_GUI
 
             // Matches only a crop filter given directly after -vf with four numeric fields, such
             // as "-vf crop=720:480:0:0".
-            string bitrate = Regex.Match(this.video_options, @"-vf crop=\d+:\d+:\d+:\d+", RegexOptions.Singleline).Groups[0].Value;
+            string crop = Regex.Match(this.video_options, @"-vf crop=\d+:\d+:\d+:\d+", RegexOptions.Singleline).Groups[0].Value;
 
-            if (bitrate != null && bitrate != "")
+            if (crop != null && crop != "")
             {
                 return true;
             }

@@ -23,11 +23,11 @@ namespace Mencoder_GUI
 	
 		private static extern int GetDriveTypeA(string nDrive);
 				
-		public int DoIt(string lDriveLetter)
+		public int getDriveType(string path)
 		{		
 			// Returns one of the drive type codes declared above; verify_inputs compares it with
 			// CD.
-			int driveType = GetDriveTypeA(lDriveLetter);
+			int driveType = GetDriveTypeA(path);
 			return driveType;	
 		}
 		public DVDencoder()
@@ -277,7 +277,7 @@ namespace Mencoder_GUI
 			{
 				// Encoding straight from a drive reported as CD is refused; the same disc copied
 				// to a hard drive passes.
-				if (CD == DoIt(input_path))
+				if (CD == getDriveType(input_path))
 				{
 					errors += "The DVD duplicate is forbidden but it's possible when it is on hard drive!\n\n";
 				}

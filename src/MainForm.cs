@@ -1793,7 +1793,7 @@ namespace Mencoder_GUI{
         }
 
 		private void audioExtrBtn_Click(object sender, EventArgs e){
-			this.encoder.getDumpAudioCommand();
+			this.encoder.runDumpAudioCommand();
 		}
 
 		private void reindex_checkbox_checkable(int v_bitrate, int a_bitrate){
