@@ -277,10 +277,10 @@ namespace Mencoder_GUI
 			// Bitrate sentinels: -1000 drops audio entirely and replaces any DVD track selection,
 			// -999 copies the stream and keeps the " -aid" prefix; other values append ":br="
 			// unless the profile already sets a bitrate or puts audio in the video options.
-			if(a_bitrate == -1000)
+			if(a_bitrate == MainForm.NONE_RATE_VALUE)
 				args=" -nosound";
 
-			else if(a_bitrate == -999)
+			else if(a_bitrate == MainForm.COPY_BIT_RATE_VALUE)
 				args+=" -oac copy ";
 
 			else if(config.isAudioDefinedInVideo())
@@ -304,7 +304,7 @@ namespace Mencoder_GUI
 
 			// A video bitrate of -999 means stream copy, so no encoder options, scaling or crop
 			// are added.
-			if(v_bitrate == -999)
+			if(v_bitrate == MainForm.COPY_BIT_RATE_VALUE)
 				args+=" -ovc copy ";
 			else
 			{
@@ -506,13 +506,13 @@ namespace Mencoder_GUI
 		{
 			switch (mencoder_priority)
 			{
-				case 0: 
+				case MainForm.PRIORITY_IDLE:
 					return ProcessPriorityClass.Idle;
-				case 1:
+				case MainForm.PRIORITY_BELOW_NORMAL:
 					return ProcessPriorityClass.BelowNormal;
-				case 2:
+				case MainForm.PRIORITY_NORMAL:
 					return ProcessPriorityClass.Normal;
-				case 3:
+				case MainForm.PRIORITY_ABOVE_NORMAL:
 					return ProcessPriorityClass.AboveNormal;
 				default:
 					return ProcessPriorityClass.Normal;
@@ -551,7 +551,7 @@ namespace Mencoder_GUI
 		public bool is_reindex_possible()
 		{
 			//remember: if v_bitrate and a_bitrate are -999 then reindex function is possible to be used 
-			if(v_bitrate == -999 && a_bitrate == -999)
+			if(v_bitrate == MainForm.COPY_BIT_RATE_VALUE && a_bitrate == MainForm.COPY_BIT_RATE_VALUE)
 				return true;
 			return false;
 		}

@@ -273,7 +273,7 @@ namespace Mencoder_GUI
 				errors += "Define picture aspect!\n\n";
 			}
 
-			if (encoding_type == 2)
+			if (encoding_type == ENCODE_DVD)
 			{
 				// Encoding straight from a drive reported as CD is refused; the same disc copied
 				// to a hard drive passes.

@@ -1544,12 +1544,11 @@ namespace Mencoder_GUI{
 		//handles encoding button
 		private void run_encoder(){
 			activate_deactivate_controls(false);
-			// 2, 0 and 1 are ENCODE_DVD, ENCODE_FILE and ENCODE_DIR.
-			if(this.encoding_type==2)
+			if(this.encoding_type==ENCODE_DVD)
 				this.encoder.run_encode_DVD();
-			else if(this.encoding_type==0)
+			else if(this.encoding_type==ENCODE_FILE)
 				this.encoder.run_encode_file();
-			else if(this.encoding_type==1)
+			else if(this.encoding_type==ENCODE_DIR)
 				this.processDirectoryItem(this.inputTextbox.Text);
 				
 		}
@@ -1629,7 +1628,7 @@ namespace Mencoder_GUI{
 			// In directory mode the first queued file becomes the input, and leaves the queue when
 			// its encoding starts. With an empty queue the exception is ignored and the input box
 			// keeps its text.
-			if(this.encoding_type==1){
+			if(this.encoding_type==ENCODE_DIR){
 				try{
 					file = this.filesList.Items[0].ToString();
 					this.inputTextbox.Text = file;

@@ -81,7 +81,7 @@ namespace Mencoder_GUI
 			{
 
 				/* parsing for cropping params etc */
-				if(config.useProfileCropping()== false && v_bitrate != -999 && doCrop)
+				if(config.useProfileCropping()== false && v_bitrate != MainForm.COPY_BIT_RATE_VALUE && doCrop)
 				{
 					mencoder_path = mplayer_path;
 					
