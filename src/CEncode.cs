@@ -344,8 +344,7 @@ namespace Mencoder_GUI
 		
 		public string parse_regexp_substring(string mencoder_output_line, string regexp)
 		{
-			Match regexp_match=null;
-			regexp_match=Regex.Match(mencoder_output_line, regexp, RegexOptions.IgnoreCase);
+			Match regexp_match=Regex.Match(mencoder_output_line, regexp, RegexOptions.IgnoreCase);
 			if(regexp_match.Success)
 				return regexp_match.Groups[1].Value;
 

@@ -27,8 +27,7 @@ namespace Mencoder_GUI
 		{		
 			// Returns one of the drive type codes declared above; verify_inputs compares it with
 			// CD.
-			int driveType = GetDriveTypeA(path);
-			return driveType;	
+			return GetDriveTypeA(path);
 		}
 		public DVDencoder()
 		{

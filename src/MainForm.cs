@@ -1256,7 +1256,7 @@ namespace Mencoder_GUI{
 					enumer.MoveNext();
 					try{
 						string file = enumer.Current.ToString();
-						int result = ((dirEncoder)encoder).RemoveFile(file);
+						((dirEncoder)encoder).RemoveFile(file);
 						string error = this.processDirectoryItem(file);
 						if(error != ""){
 							activate_deactivate_controls(true);
@@ -1294,7 +1294,7 @@ namespace Mencoder_GUI{
 		private void input_select_Click(object sender, System.EventArgs e){
 			if(this.encoding_type==ENCODE_DVD){
 				if(this.inputfolderBrowserDialog.ShowDialog(this) == DialogResult.OK){
-					this.inputTextbox.Text = inputfolderBrowserDialog.SelectedPath.ToString();
+					this.inputTextbox.Text = inputfolderBrowserDialog.SelectedPath;
 				}
 			}else if(this.encoding_type==ENCODE_DIR){ 
 				if(encode_dir.Enabled){
@@ -1315,7 +1315,7 @@ namespace Mencoder_GUI{
 		//output select
 		private void output_select_Click(object sender, System.EventArgs e){
 			if(outputfolderBrowserDialog.ShowDialog() == DialogResult.OK){
-				outputTextbox.Text = outputfolderBrowserDialog.SelectedPath.ToString();
+				outputTextbox.Text = outputfolderBrowserDialog.SelectedPath;
 				setEncoderParams();
 			}
 		}
@@ -1357,7 +1357,7 @@ namespace Mencoder_GUI{
 			if (this.passlogSaveDialog.ShowDialog() == DialogResult.OK){
 				this.passlogSaveDialog.CheckPathExists = false;
 				this.passlogSaveDialog.CheckFileExists = false;
-				this.passlogTextBox.Text = this.passlogSaveDialog.FileName.ToString();
+				this.passlogTextBox.Text = this.passlogSaveDialog.FileName;
 				this.setEncoderParams();
 			}
 		}
@@ -1370,7 +1370,7 @@ namespace Mencoder_GUI{
 			// get list of languages, track length, aspect
 			System.Collections.ArrayList langs = encoder.getLanguages(output);
 			for(int i=0;i<langs.Count;i++){
-				langCombo.Items.Add((Ccombo)langs[i]);
+				langCombo.Items.Add(langs[i]);
 			}
 			aspect.Text = encoder.getAspect(output);
 			
@@ -1448,7 +1448,6 @@ namespace Mencoder_GUI{
 			// Audio is read only from SelectedItem, so typed text that matches no item leaves
 			// a_bitrate unchanged.
 			if(this.audioCombo.SelectedItem!=null){
-				string selectedString = ((Ccombo)this.audioCombo.SelectedItem).ToString();
 				int value = ((Ccombo)this.audioCombo.SelectedItem).getValue();
 				if (regNumbers.IsMatch(value.ToString()))
 				{
@@ -1598,7 +1597,7 @@ namespace Mencoder_GUI{
 				array.Add(enumer.Current);
 			}
 			foreach( object item in array){
-				int result = ((dirEncoder)encoder).RemoveFile(item.ToString());
+				((dirEncoder)encoder).RemoveFile(item.ToString());
 			}
 		}
 
@@ -1657,8 +1656,7 @@ namespace Mencoder_GUI{
 			// Errors from the inputs and from the program check are joined into one message.
 			// Encoding starts only when both are empty.
 			result = result + this.encoder.verify_inputs();
-			bool val = encoder.config.check_configuration();
-			if(val==false){
+			if(!encoder.config.check_configuration()){
 				result = result + "\nSome of mandatory programs was NOT found!";
 			}
 			if(result==""){
@@ -1745,7 +1743,7 @@ namespace Mencoder_GUI{
 			this.encoder.config.read_xml_profiles();
 			this.profileCombo.Items.Clear();
 			for(int i=0;i<this.encoder.config.profiles.Length;i++){
-				if(((Cstring)this.encoder.config.profiles[i])!=null && ((Cstring)this.encoder.config.profiles[i]).ToString()!=""){
+				if(this.encoder.config.profiles[i]!=null && this.encoder.config.profiles[i].ToString()!=""){
 					this.profileCombo.Items.Add(this.encoder.config.profiles[i]);
 				}
 			}

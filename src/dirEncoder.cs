@@ -57,12 +57,11 @@ namespace Mencoder_GUI
         /// Raises the remove event even when the name was not in the list, because ArrayList.Remove
         /// does nothing on a missing item and only drops the first match of a duplicate.
         /// </summary>
-        public int RemoveFile(string filename)
+        public void RemoveFile(string filename)
         {
             this.filesList.Remove(filename);
             FilesArgs e = new FilesArgs(filename);
             this.FileRemoveEvent(e);
-            return this.filesList.Count;
         }
 
         /// <summary>

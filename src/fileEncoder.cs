@@ -83,10 +83,8 @@ namespace Mencoder_GUI
 				/* parsing for cropping params etc */
 				if(config.useProfileCropping()== false && v_bitrate != MainForm.COPY_BIT_RATE_VALUE && doCrop)
 				{
-					mencoder_path = mplayer_path;
-					
 					mplayer_parse_arguments = getFileParseArguments()+" \""+input_path+"\"";
-					output=getCommandOutput(mencoder_path, mplayer_parse_arguments);
+					output=getCommandOutput(mplayer_path, mplayer_parse_arguments);
 						
 					cropdetect = getVideoCrop(output);		
 				}
